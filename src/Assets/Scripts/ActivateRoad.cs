@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ActivateRoad : MonoBehaviour {
+    [SerializeField]
+    Rigidbody2D road;
+
+    void OnCollisionEnter2D(Collision2D collision)
+    {
+        road.bodyType = RigidbodyType2D.Kinematic;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CanvasFollower : MonoBehaviour {
+
+    [SerializeField] Transform target;
+    [SerializeField] float smooth;
+    [SerializeField] Vector3 offset;
+
+
+    public void LateUpdate()
+    {
+        transform.position = Vector3.Lerp(transform.position, target.position + offset, Time.fixedDeltaTime * smooth);
+    }
+
+}
