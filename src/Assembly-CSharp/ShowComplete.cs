@@ -195,7 +195,7 @@ public class ShowComplete : MonoBehaviour
 
     public void NextLevelToAd()
     {
-        garlavio.ad.AdsMaster.ShowReward((success) =>
+        cdi.ad.AdsMaster.ShowReward((success) =>
         {
             if (success)
             {

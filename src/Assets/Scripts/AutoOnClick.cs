@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using garlavio.ad;
+using cdi.ad;
 using System;
 
 public class AutoOnClick : MonoBehaviour

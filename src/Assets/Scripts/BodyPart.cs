@@ -105,11 +105,11 @@ public class BodyPart : MonoBehaviour
             if (collision.relativeVelocity.magnitude >= 10f || collision.gameObject.tag == "ProngerDamage")
             {
                 Debug.Log("2SOS");
-                if (allowGetDamage && GameController.instance.xRay.currentState == XRay.XRayState.none)
+                if (allowGetDamage && GameController.instance.xRay.currentState == XRay.XRayState.Normal)
                 {
                     if (allowXRay)
                     {
-                        if (collision.relativeVelocity.magnitude > 80f & GameController.instance.xRay.currentState == XRay.XRayState.none)
+                        if (collision.relativeVelocity.magnitude > 80f & GameController.instance.xRay.currentState == XRay.XRayState.Normal)
                         {
                             if (GameSettings.Instance.blood && GameSettings.Instance.effects)
                             {
@@ -133,6 +133,8 @@ public class BodyPart : MonoBehaviour
                         t = (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1);
                         health -= t;
                     }
+                    if (charParams != null)
+                        charParams.Damage(damage);
                     if (health <= 0)
                     {
                         health = 0;

@@ -468,7 +468,7 @@ public class GameController : MonoBehaviour {
 
 
 		int i = 0;
-		foreach(Transform target in gameCamera.targets) {
+		foreach(Transform target in new List<Transform>(gameCamera.targets)) {
 			if (player.transform.GetChild (0) != target) {
 				gameCamera.targets [i] = player.transform.GetChild(0);
 			}

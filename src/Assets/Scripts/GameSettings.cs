@@ -92,8 +92,8 @@ public class GameSettings : MonoBehaviour {
             PlayerPrefs.SetInt("PriceRange", 250);
         }
         DontDestroyOnLoad(gameObject);
-        OnResolution(12);
         LoadSettings();
+        OnResolution(12);
     }
     public void Start()
     { 

@@ -24,8 +24,8 @@ public class AlphaOut : MonoBehaviour {
    private PlayerAnimatorController player;
     void ShowBtn()
     {
-        StartCoroutine(IShowBtn());
         weapons = GameObject.Find("Hand_Upper");
+        StartCoroutine(IShowBtn());
     }
     IEnumerator IShowBtn()
     {
