@@ -51,7 +51,7 @@ public static partial class Host
         {
             Command(words);
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is InvalidOperationException)
+        catch (Exception e)
         {
             Debug.Output("? " + line + ": " + e.Message);
         }

@@ -31,6 +31,7 @@ public class ArenaTests : GameTest
         enemy.name = "Target";
         KillEnemy("Target");
         Assert.Equal("Untagged", enemy.tag);
+        Assert.Equal(Color.red, Get<SpriteRenderer>("Target/Health").color);
         Assert.Equal("1", Get<Text>("KillsLabel").text);
         Assert.Equal(1, Get<Arena>("GameController").killedEnemys);
         Assert.NotNull(GameObject.FindGameObjectWithTag("AI"));

@@ -20,10 +20,12 @@ public abstract class GameTest : IDisposable
         Host.Start();
     }
 
+    /// <summary>No script may have thrown on the way.</summary>
     public void Dispose()
     {
         Debug.logged -= log.Add;
         File.Delete(prefsFile);
+        Assert.DoesNotContain(log, line => line.Contains("Exception: "));
     }
 
     protected void Run(params string[] commands)

@@ -168,9 +168,11 @@ public class LevelTests : GameTest
         Assert.Equal(100f, Get<BodyPart>("Dummy1/Body").health);
         Run("hit Dummy1/Body Ground 25");
         Assert.Equal(75f, Get<BodyPart>("Dummy1/Body").health);
+        Assert.True(Obj("Damage(Clone)").activeSelf);
         Assert.Equal(1f, Time.timeScale);
-        Run("hit Dummy1/Body Ground 40");
+        Run("hit Dummy1/Body Ground 40", "wait 2.1");
         Assert.Equal(75f, Get<BodyPart>("Dummy1/Body").health);
+        Assert.False(Obj("Damage(Clone)").activeSelf);
         Run("hit Dummy2/Body VeryDamage 31");
         Assert.Equal(0.2f, Time.timeScale, 3);
         Run("hit Dummy3/Body ProngerDamage 10");

@@ -50,6 +50,9 @@ public class MenuTests : GameTest
     [Fact]
     public void MenuPanelsSwapAfterTheirAnimations()
     {
+        Assert.False(Get<Button>("PlayButton").interactable);
+        Run("wait 1");
+        Assert.True(Get<Button>("PlayButton").interactable);
         Run("call MainMenu MainMenu.OpenLevels", "call MainMenu MainMenu.OpenExit", "wait 0.5");
         Assert.True(Obj("MainPanel").activeSelf);
         Assert.False(Obj("ExitPanel").activeSelf);
@@ -63,7 +66,9 @@ public class MenuTests : GameTest
     [Fact]
     public void ArenaAndDescentOpenFromTheMenu()
     {
-        Run("call MainMenu MainMenu.LoadArena", "wait 1.3");
+        Run("call MainMenu MainMenu.LoadArena");
+        Assert.True(Get<Animator>("Loading").GetCurrentAnimatorStateInfo(0).IsName("Show"));
+        Run("wait 1.3");
         Assert.Equal("Arena", Scene);
         Host.Start();
         Run("call DismountButton MenuDismaunt.LoadLevel", "wait 0.5");

@@ -161,7 +161,6 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; name = source.name; }
 
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float value) ? value : 0; }
     }
 
     public class Renderer : Component

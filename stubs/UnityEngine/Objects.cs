@@ -34,8 +34,6 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Engine.Copy(original); }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original); }
-
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object target)
@@ -158,8 +156,6 @@ namespace UnityEngine
                     Engine.Send(behaviour, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -260,11 +256,7 @@ namespace UnityEngine
     {
     }
 
-    public class CustomYieldInstruction
-    {
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
+    public class WaitForSecondsRealtime : YieldInstruction
     {
         internal readonly float seconds;
         public WaitForSecondsRealtime(float time) { seconds = time; }
@@ -323,7 +315,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs an action at the start of the next frame (what a service answers later).</summary>
-        public static void Later(Action action) { nextFrame.Add(action); }
+        internal static void Later(Action action) { nextFrame.Add(action); }
 
         /// <summary>Makes a built object an asset (a prefab): it gets no messages and no scene finds it.</summary>
         public static void MakeAsset(GameObject go)

@@ -77,7 +77,7 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, string> values = new Dictionary<string, string>();
 
-        public static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt"; } }
+        private static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt"; } }
 
         static PlayerPrefs() { Load(); }
 
