@@ -42,18 +42,20 @@ public static partial class Host
         for (int i = 0; i < count && !Application.quitRequested; i++) Engine.Frame(FrameTime);
     }
 
-    /// <summary>Runs one command: click (a touch, held for SECONDS if given), call, key, hit, leave, trigger, rest, wait, show, prefs.</summary>
-    public static void Run(string line)
+    /// <summary>Runs one command: click (a touch, held for SECONDS if given), call, key, hit, leave, trigger, rest, wait, show, prefs; false if it could not.</summary>
+    public static bool Run(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length == 0 || words[0].StartsWith("#")) return;
+        if (words.Length == 0 || words[0].StartsWith("#")) return true;
         try
         {
             Command(words);
+            return true;
         }
         catch (Exception e)
         {
             Debug.Output("? " + line + ": " + e.Message);
+            return false;
         }
     }
 

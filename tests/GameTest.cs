@@ -30,7 +30,7 @@ public abstract class GameTest : IDisposable
 
     protected void Run(params string[] commands)
     {
-        foreach (string command in commands) Host.Run(command);
+        foreach (string command in commands) Assert.True(Host.Run(command), command);
     }
 
     /// <summary>Quits (PlayerPrefs saved) and starts the game again.</summary>

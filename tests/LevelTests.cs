@@ -224,7 +224,6 @@ public class LevelTests : GameTest
     public void FailAfterAJumpAtRestPaysATenth()
     {
         Level("4P", 0);
-        Run("click JumpPanel/JumpButton");
         Run("trigger Player/Head End", "wait 2.5");
         Assert.True(Obj("FailGroup").activeSelf);
         Run("wait 1");
@@ -318,10 +317,9 @@ public class LevelTests : GameTest
     public void ShootButtonAppearsAfterAJumpWithAGunAndFires()
     {
         Level("1K", 300);
-        Run("call BuyAutomatic WeaponShop.paymentWeapon", "click JumpPanel/JumpButton", "wait 0.1");
+        Run("call BuyAutomatic WeaponShop.paymentWeapon", "wait 0.5");
         Assert.Equal(0f, Get<CanvasGroup>("ShootBtn").alpha);
-        Obj("JumpPanel/JumpButton").SetActive(true);
-        Run("click JumpPanel/JumpButton", "wait 0.5");
+        Run("hit Player/Spine_Lower Start 5", "click JumpPanel/JumpButton", "wait 0.5");
         Assert.True(Get<CanvasGroup>("ShootBtn").alpha > 0.9f);
         Run("click ShootBtn");
         Assert.NotNull(GameObject.Find("Bullet(Clone)"));
