@@ -83,11 +83,11 @@ public static partial class Host
                 Frames(1);
                 break;
             case "hit":
-                Object(words[1], true).SendMessage("OnCollisionEnter2D", new Collision2D(Object(words[2], false), new Vector2(Number(words[3]), 0)));
-                Frames(1);
-                break;
             case "leave":
-                Object(words[1], true).SendMessage("OnCollisionExit2D", new Collision2D(Object(words[2], false), Vector2.zero));
+                GameObject target = Object(words[1], true), from = Object(words[2], false);
+                if (Physics2D.GetIgnoreCollision(target.GetComponent<Collider2D>(), from.GetComponent<Collider2D>())) Debug.Output(words[1] + " and " + words[2] + " ignore each other");
+                else if (words[0] == "hit") target.SendMessage("OnCollisionEnter2D", new Collision2D(from, new Vector2(Number(words[3]), 0)));
+                else target.SendMessage("OnCollisionExit2D", new Collision2D(from, Vector2.zero));
                 Frames(1);
                 break;
             case "trigger":
@@ -145,12 +145,18 @@ public static partial class Host
     public static string Describe(GameObject go)
     {
         string text = go.name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position;
+        if (Mathf.Abs(go.transform.rotation.w) < 0.99999f) text += " rotation=" + go.transform.eulerAngles;
+        if ((go.transform.localScale - Vector3.one).magnitude > 0.0001f) text += " scale=" + go.transform.localScale;
         Text label = go.GetComponent<Text>();
         if (label != null) text += " text='" + label.text + "'";
         CanvasGroup group = go.GetComponent<CanvasGroup>();
         if (group != null) text += " alpha=" + group.alpha.ToString("0.##", CultureInfo.InvariantCulture);
         Selectable selectable = go.GetComponent<Selectable>();
         if (selectable != null) text += " interactable=" + selectable.interactable;
+        if (selectable is Button) text += " normalColor=" + selectable.colors.normalColor;
+        if (selectable is Toggle toggle) text += " isOn=" + toggle.isOn;
+        if (selectable is Dropdown dropdown) text += " value=" + dropdown.value;
+        if (selectable is Slider slider) text += " value=" + slider.value.ToString("0.##", CultureInfo.InvariantCulture);
         Image image = go.GetComponent<Image>();
         if (image != null) text += " fill=" + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) + " color=" + image.color + " material=" + image.material.name;
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
@@ -160,7 +166,7 @@ public static partial class Host
         CharacterParams character = go.GetComponent<CharacterParams>();
         if (character != null) text += " health=" + character.health;
         Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-        if (body != null) text += " velocity=" + body.velocity + " " + body.bodyType;
+        if (body != null) text += " velocity=" + body.velocity + " " + body.bodyType + (body.simulated ? string.Empty : " simulated=False");
         Animator animator = go.GetComponent<Animator>();
         if (animator != null) text += " enabled=" + animator.enabled;
         return text;

@@ -91,6 +91,11 @@ public class LevelTests : GameTest
         Assert.NotNull(hand.GetChild(2).GetComponent<Automatic>());
         Run("call BuyAutomatic WeaponShop.paymentWeapon");
         Assert.Equal(3, hand.childCount);
+
+        Level("3K", 800);
+        Run("call ShopOpen ShopOpenBtn.showMagazine", "wait 0.5", "click Auto1", "wait 0.5", "call BuyAutomatic WeaponShop.paymentWeapon");
+        Assert.False(Obj("Skins").activeSelf);
+        Assert.NotNull(Obj("Player/Arm_L/Hand_Upper").transform.GetChild(2).GetComponent<Automatic>());
     }
 
     [Fact]

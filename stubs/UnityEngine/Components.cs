@@ -98,11 +98,47 @@ namespace UnityEngine
         public Vector2 point;
     }
 
+    /// <summary>No simulation: it keeps the ignored pairs, and a ray meets each collider as a box of its object's world scale.</summary>
     public static class Physics2D
     {
-        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2) { }
+        private static readonly List<(Collider2D, Collider2D)> ignored = new List<(Collider2D, Collider2D)>();
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) { return new RaycastHit2D(); }
+        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2) { ignored.Add((collider1, collider2)); }
+
+        public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2)
+        {
+            return collider1 != null && collider2 != null && ignored.Any(pair => ReferenceEquals(pair.Item1, collider1) && ReferenceEquals(pair.Item2, collider2)
+                || ReferenceEquals(pair.Item1, collider2) && ReferenceEquals(pair.Item2, collider1));
+        }
+
+        /// <summary>The nearest collider on the mask's layers that the ray meets within the distance, and where; no collider if none.</summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        {
+            RaycastHit2D nearest = new RaycastHit2D();
+            Vector2 ray = direction.normalized;
+            foreach (Collider2D collider in Engine.Live().Where(go => (layerMask & (1 << go.layer)) != 0).SelectMany(go => go.GetComponents<Collider2D>()).Where(c => c.enabled))
+            {
+                Vector3 center = collider.transform.position;
+                Vector3 size = collider.transform.lossyScale;
+                float enter = 0, exit = distance;
+                if (Slab(origin.x, ray.x, center.x, Mathf.Abs(size.x) / 2, ref enter, ref exit) && Slab(origin.y, ray.y, center.y, Mathf.Abs(size.y) / 2, ref enter, ref exit))
+                {
+                    distance = enter;
+                    nearest = new RaycastHit2D { collider = collider, point = origin + ray * enter };
+                }
+            }
+            return nearest;
+        }
+
+        private static bool Slab(float origin, float ray, float center, float half, ref float enter, ref float exit)
+        {
+            if (Mathf.Abs(ray) < 1e-6f) return Mathf.Abs(origin - center) <= half;
+            float near = (center - half - origin) / ray, far = (center + half - origin) / ray;
+            if (near > far) (near, far) = (far, near);
+            if (near > enter) enter = near;
+            if (far < exit) exit = far;
+            return enter <= exit;
+        }
     }
 
     public struct AnimatorStateInfo

@@ -124,9 +124,9 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            return Engine.Tree(gameObject).Where(go => go.activeInHierarchy || go == gameObject)
+            return Engine.Tree(gameObject).Where(go => includeInactive || go.activeInHierarchy || go == gameObject)
                 .SelectMany(go => go.GetComponents<T>()).ToArray();
         }
 

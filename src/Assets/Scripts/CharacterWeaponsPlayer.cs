@@ -5,7 +5,7 @@ public class CharacterWeaponsPlayer : MonoBehaviour
     public void NextWeapons(Weapon.WeaponType type)
     {
         Transform hand = null;
-        foreach (Transform part in GetComponentsInChildren<Transform>())
+        foreach (Transform part in GetComponentsInChildren<Transform>(true))
         {
             if (part.name == "Hand_Upper")
             {
