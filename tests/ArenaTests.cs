@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -75,6 +76,13 @@ public class ArenaTests : GameTest
         Assert.Equal(3, Pref("OpenedLevels"));
         Run("wait 1.3");
         Assert.Equal("Level4", Scene);
+
+        typeof(MainGame).GetField("endGame", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(GameController.instance, true);
+        KillEnemy("Enemy1");
+        KillEnemy("Enemy2");
+        Run("wait 1.3");
+        Assert.Equal("MainMenu", Scene);
+        Assert.Equal(3, Pref("OpenedLevels"));
     }
 
     [Fact]

@@ -111,6 +111,7 @@ public class LevelTests : GameTest
 
         Run("click PowerButton 0.4");
         Assert.Equal(0.8f, Get<Image>("ForceBar").fillAmount, 1);
+        Run("wait 0.4");
         Assert.False(Obj("ForceBar").activeSelf);
         float start = Obj("Player").transform.position.x;
         Run("wait 0.5");
@@ -128,6 +129,12 @@ public class LevelTests : GameTest
         Run("key Space");
         Assert.True(Pusher.instance.over);
         Assert.True(Get<Rigidbody2D>("Player/Head").velocity.x > 1000);
+
+        Level("2P");
+        Obj("Ready_UI").SetActive(false);
+        Obj("Blur_UI").SetActive(false);
+        Run("key Return", "wait 4");
+        Assert.Equal(GameController.GameState.InGame, GameController.instance.currentState);
     }
 
     [Fact]
@@ -180,6 +187,7 @@ public class LevelTests : GameTest
         Assert.False(Obj("Damage(Clone)").activeSelf);
         Run("hit Dummy2/Body VeryDamage 31");
         Assert.Equal(0.2f, Time.timeScale, 3);
+        Assert.Equal(7f, Get<BodyPart>("Dummy2/Body").health);
         Run("hit Dummy3/Body ProngerDamage 10");
         Assert.Equal(50f, Get<BodyPart>("Dummy3/Body").health);
         Run("wait 3", "hit Dummy4/Head Ground 81", "wait 0.1");
@@ -188,6 +196,13 @@ public class LevelTests : GameTest
         Assert.Equal(0.3f, Time.timeScale, 3);
         Assert.Equal(1, GameController.instance.Score);
         Assert.Equal("1/2", Get<Text>("Score").text);
+
+        BodyPart head = Get<BodyPart>("Dummy1/Head");
+        head.health = 1000;
+        Run("wait 7.5", "hit Dummy1/Head Ground 81", "wait 7.5");
+        float afterXRay = head.health;
+        Run("hit Dummy1/Head Ground 25");
+        Assert.Equal(afterXRay - 25, head.health);
     }
 
     [Fact]
@@ -234,13 +249,26 @@ public class LevelTests : GameTest
         Run("wait 1");
         Assert.Equal(10, Pref("Money"));
         Assert.False(Obj("CompleteUI").activeSelf);
+
+        Level("1P", 0);
+        GameController.instance.Score = 5;
+        Get<Rigidbody2D>("Player/Head").velocity = Vector2.right;
+        Run("wait 2.5");
+        Assert.True(Obj("FailGroup").activeSelf);
+        Run("rest Player/Head", "wait 3.5");
+        Assert.True(ShowComplete.instance.end);
+        Assert.False(Obj("CompleteUI").activeSelf);
+        Assert.Equal(2, Pref("Money"));
     }
 
     [Fact]
     public void LandingOnTheFinishCompletes()
     {
         Level("2P", 0);
-        Run("hit Finish Player/Head 1");
+        Get<Rigidbody2D>("Player/Head").velocity = Vector2.right;
+        Run("hit Finish Player/Head 1", "leave Finish Ground");
+        Assert.False(ShowComplete.instance.end);
+        Run("rest Player/Head");
         Assert.True(ShowComplete.instance.end);
         Run("wait 3.5");
         Assert.Equal(50, Pref("Money"));
@@ -306,6 +334,9 @@ public class LevelTests : GameTest
         Assert.True(Obj("PausePanel").activeSelf);
         Run("click ResumeButton", "wait 1.3");
         Assert.Equal("MainMenuKiller", Scene);
+        Level("1K");
+        Run("key Escape", "wait 1.3");
+        Assert.Equal("MainMenuKiller", Scene);
     }
 
     [Fact]
@@ -331,6 +362,11 @@ public class LevelTests : GameTest
         Assert.Equal(0.3f, Time.timeScale, 3);
         Run("wait 1.2");
         Assert.Equal(1f, Time.timeScale);
+
+        Level("1K", 500);
+        Run("call ShopOpen ShopOpenBtn.showMagazine", "wait 0.5", "click Auto1", "trigger Players/Auto/Rider/Head End", "wait 0.1");
+        Assert.True(GameController.instance.currentController.jumpingB);
+        Assert.Equal(0f, Get<CanvasGroup>("ShootBtn").alpha);
     }
 
     [Fact]
@@ -342,9 +378,11 @@ public class LevelTests : GameTest
         Assert.True(joint.enabled);
         Assert.Same(Get<Rigidbody2D>("Player/Arm_R/Hand_Lower_R"), joint.connectedBody);
         Assert.True(Get<CanvasGroup>("Zacep").alpha > 0.9f);
-        Run("click Zacep", "wait 0.5");
+        Run("click Zacep", "hit Player/Arm_L/Hand_Lower Ground 25", "wait 0.5");
         Assert.False(joint.enabled);
         Assert.True(Get<CanvasGroup>("Zacep").alpha < 0.1f);
+        Run("wait 0.5", "hit Player/Arm_L/Hand_Lower Player/Arm_R/Hand_Lower_R 1");
+        Assert.True(joint.enabled);
     }
 
     [Fact]
@@ -354,5 +392,6 @@ public class LevelTests : GameTest
         Obj("Player/Head").transform.position = new Vector3(20, 0, 0);
         Run("wait 3");
         Assert.InRange(Obj("Main Camera").transform.position.x, 15, 21);
+        Assert.InRange(GameCamera.instance.targets.Count, 1, 2);
     }
 }

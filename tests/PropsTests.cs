@@ -17,7 +17,9 @@ public class PropsTests : GameTest
         Assert.True(Plays("Restart", "Idle"));
 
         Run("key Space", "rest Player/Head", "hit Prong Player/Head 5");
+        Vector2 away = (Obj("Player/Head").transform.position - Obj("Prong").transform.position).normalized;
         Assert.True(Get<Rigidbody2D>("Player/Head").velocity.x < 0);
+        Assert.Equal(away.y, Get<Rigidbody2D>("Player/Head").velocity.normalized.y, 3);
         Assert.Equal("140%", Get<Text>("HeadHealth").text);
 
         Rigidbody2D lower = Get<Rigidbody2D>("Player/Spine_Lower");

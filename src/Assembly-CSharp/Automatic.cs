@@ -54,7 +54,7 @@ public class Automatic : Weapon
             bulletRb.AddForce(-transform.right * bulletSpeed);
         }
 
-        Vector3 diff = bulletObj.transform.position - transform.right * bulletSpeed;
+        Vector3 diff = transform.localScale.x > 0 ? transform.right : -transform.right;
         float rot_z = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
         bulletRb.transform.rotation = Quaternion.AngleAxis(rot_z, Vector3.forward);
 
@@ -82,7 +82,7 @@ public class Automatic : Weapon
                 bulletRb.AddForce(-transform.right * bulletSpeed);
             }
 
-            Vector3 diff = bulletObj.transform.position - transform.right * bulletSpeed;
+            Vector3 diff = transform.localScale.x > 0 ? transform.right : -transform.right;
             float rot_z = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
             bulletRb.transform.rotation = Quaternion.AngleAxis(rot_z, Vector3.forward);
         }

@@ -65,7 +65,7 @@ public class ShowComplete : MonoBehaviour
                 return;
             }
         }
-        if ((GameController.instance.currentController.jumpingB && headRB.velocity.magnitude <= 0.1f && end == false)||(GameController.instance.Score >= scoreFail && falling == false))
+        if ((GameController.instance.currentController.jumpingB && headRB.velocity.magnitude <= 0.1f && end == false)||(GameController.instance.Score >= scoreFail && falling == false && end == false))
         {
             end = true;
             Debug.Log("CHEZA:" + this.player.name);

@@ -25,6 +25,7 @@ public class ActivateJump : MonoBehaviour {
 		{
 			actived = true;
 			transform.GetChild (Jump).gameObject.SetActive (true);
+			btn.onClick.RemoveAllListeners ();
 			btn.onClick.AddListener (GameController.instance.currentController.jumping);
 			StartCoroutine (Alpha (transform.GetChild (Jump).gameObject.GetComponent<CanvasGroup>()));
 		}
@@ -44,9 +45,10 @@ public class ActivateJump : MonoBehaviour {
 	private IEnumerator EfadeInImage(GameObject gameObject)
 	{
 		var sp = gameObject.GetComponent<UnityEngine.UI.Image>();
+		var defColor = sp.color;
 		for (float i = 1; i >= -1; i -= 0.05f) 
 		{
-			sp.color = new Color(1, 1, 1, i);
+			sp.color = new Color(defColor.r, defColor.g, defColor.b, i);
 			yield return null;
 			
 		}

@@ -52,6 +52,7 @@ public class Activate : MonoBehaviour {
 	{
 		actived = false;
 
+		StopAllCoroutines ();
 		StartCoroutine (IdeAlpha(GetComponent<CanvasGroup> ()));
 	}
 
@@ -59,6 +60,7 @@ public class Activate : MonoBehaviour {
 	{
 		actived = true;
 
+		StopAllCoroutines ();
 		StartCoroutine (Ialpha(GetComponent<CanvasGroup> ()));
 	}
 

@@ -107,6 +107,7 @@ public class BodyPart : MonoBehaviour
                 Debug.Log("2SOS");
                 if (allowGetDamage && GameController.instance.xRay.currentState == XRay.XRayState.Normal)
                 {
+                    XRayCompl = false;
                     if (allowXRay)
                     {
                         if (collision.relativeVelocity.magnitude > 80f & GameController.instance.xRay.currentState == XRay.XRayState.Normal)
@@ -116,10 +117,11 @@ public class BodyPart : MonoBehaviour
                                 GameObject spawnDamageEffect = PoolManager.SpawnObject((GameObject)Resources.Load("Effects/Damage"));
                                 spawnDamageEffect.transform.position = collision.contacts[0].point;
                             }
-                            health -= (int)collision.relativeVelocity.magnitude * 2 + (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1);
-                            health -= (int)collision.relativeVelocity.magnitude * 2 + (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1);
+                            int tagDamage = (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1);
+                            health -= (int)collision.relativeVelocity.magnitude * 2 + tagDamage * (collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1);
                             GameController.instance.xRay.PlayXRay(transform);
                             StopAllCoroutines();
+                            if (flagConnect) StartCoroutine(ICooldownConnect());
                             StartCoroutine(IXRay());
                             XRayCompl = true;
                         }
@@ -128,9 +130,10 @@ public class BodyPart : MonoBehaviour
                     if (!XRayCompl)
                     {
                         StopAllCoroutines();
+                        if (flagConnect) StartCoroutine(ICooldownConnect());
                         StartCoroutine(Damage());
                         int t = (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1);
-                        t = (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1);
+                        t *= collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1;
                         health -= t;
                     }
                     if (charParams != null)

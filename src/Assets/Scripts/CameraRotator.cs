@@ -8,6 +8,6 @@ public class CameraRotator : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate()
     {
-        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(rotationAngles[currentAngle]), Time.fixedDeltaTime * rotationSpeed);
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(rotationAngles[currentAngle]), Time.unscaledDeltaTime * rotationSpeed);
 	}
 }

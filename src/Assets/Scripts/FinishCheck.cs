@@ -18,7 +18,8 @@ public class FinishCheck : MonoBehaviour {
     {
         
         Debug.Log("ВыдоХ");
-        this.col[0] = null;
+        if (this.col[0] != null && this.col[0].gameObject == col.gameObject)
+            this.col[0] = null;
     }
     // Update is called once per frame
     void Update () {

@@ -34,13 +34,13 @@ public class GameCamera : MonoBehaviour
             }
             center /= targets.Count;
             center.z = Mathf.Clamp(-dist - Mathf.Abs(heightTr), maxSize, minSize);
-            transform.position = Vector3.Lerp(transform.position, center, Time.fixedDeltaTime * speed);
+            transform.position = Vector3.Lerp(transform.position, center, Time.unscaledDeltaTime * speed);
 
-            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0, 0, 0), Time.fixedDeltaTime * rotationSpeed);
+            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0, 0, 0), Time.unscaledDeltaTime * rotationSpeed);
         }
         else
         {
-            transform.position = Vector3.Lerp(transform.position,xRayTarget.position+new Vector3(0,0,-2), Time.fixedDeltaTime * speed);
+            transform.position = Vector3.Lerp(transform.position,xRayTarget.position+new Vector3(0,0,-2), Time.unscaledDeltaTime * speed);
         }
     }
 }

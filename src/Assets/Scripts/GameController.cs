@@ -208,7 +208,7 @@ public class GameController : MonoBehaviour {
 		
 	public void Update() {
 
-		if (player != null && gameCamera) {
+		if (player != null && gameCamera && !gameCamera.targets.Contains(player.transform.Find("Head"))) {
 			gameCamera.targets.Add(player.transform.Find("Head"));
 		}
 
@@ -272,7 +272,7 @@ public class GameController : MonoBehaviour {
 
 		currentState = GameState.Starting;
 
-		CanvasGroup readyUI = GameObject.FindGameObjectWithTag ("Ready_UI").GetComponent<CanvasGroup> ();
+		CanvasGroup readyUI = GameObject.FindGameObjectWithTag ("Ready_UI")?.GetComponent<CanvasGroup> ();
 
 		if (readyUI != null) {
 			for (float i = 1f; i > 0f; i-=0.1f) {
@@ -289,7 +289,7 @@ public class GameController : MonoBehaviour {
 
 		currentState = GameState.InGame;
 
-		Image blurUI = GameObject.FindGameObjectWithTag ("Blur_UI").GetComponent<Image> ();
+		Image blurUI = GameObject.FindGameObjectWithTag ("Blur_UI")?.GetComponent<Image> ();
 
 		if (blurUI != null)
 			blurUI.gameObject.SetActive (false);
@@ -403,7 +403,7 @@ public class GameController : MonoBehaviour {
 		{
 			fader.Fade();
 		}
-		yield return new WaitForSeconds (1.2f);
+		yield return new WaitForSecondsRealtime (1.2f);
 		UnityEngine.SceneManagement.SceneManager.LoadScene ("MainMenuKiller");
 	}
 

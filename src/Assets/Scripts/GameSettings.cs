@@ -146,7 +146,6 @@ public class GameSettings : MonoBehaviour {
             difficultUI.value = difficult;
             languageUI.value = language;
             Screen.fullScreen = fullScreen;
-            OnLanguage(language);
             hqBloodUI.isOn = hqBlood;
             postProcessingUI.isOn = postProcessing;
             volumetricLightUI.isOn = volumetricLight;
@@ -160,6 +159,7 @@ public class GameSettings : MonoBehaviour {
         {
 
         }
+        OnLanguage(language);
     }
     public void UpdateSettings()
     {
@@ -273,8 +273,8 @@ public class GameSettings : MonoBehaviour {
     }
     public void SwitchLanguage()
     {
-        LanguageManager.Instance.ChangeLanguage("ru-RU");
-        LanguageManager.Instance.ChangeLanguage("en");
+        language = language == 0 ? 1 : 0;
+        LanguageManager.Instance.ChangeLanguage(language == 0 ? "ru-RU" : "en");
         SaveSettings();
         UpdateSettings();
     }

@@ -26,7 +26,7 @@ public class MainGame : GameController {
 		if (endGame) {
 			Time.timeScale = 1f;
 			LoadLevel("MainMenu");
-			yield return null;
+			yield break;
 		}
 
 		Time.timeScale = 0.5f;

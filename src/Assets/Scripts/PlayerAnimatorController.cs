@@ -40,7 +40,7 @@ public class PlayerAnimatorController : MonoBehaviour
         rigidbodyTwo = transform.GetChild(1).GetComponent<Rigidbody2D>();
 
         diapArrow = PlayerPrefs.GetInt("Range") * 0.05f;
-        forceAbill = ((PlayerPrefs.GetInt("Speed")) + 1)/ 10;
+        forceAbill = ((PlayerPrefs.GetInt("Speed")) + 1)/ 10f;
         push = false;
 
     }

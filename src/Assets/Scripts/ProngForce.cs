@@ -10,7 +10,7 @@ public class ProngForce : MonoBehaviour {
     {
         if (col.gameObject.layer == LayerMask.NameToLayer("Player"))
         {
-            col.rigidbody.AddForce(Vector3.Reflect(col.transform.position, transform.position).normalized * force);
+            col.rigidbody.AddForce((col.transform.position - transform.position).normalized * force);
             col.gameObject.GetComponent<BodyPart>().health -= damage;
         }
     }

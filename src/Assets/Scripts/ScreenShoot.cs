@@ -44,7 +44,7 @@ public class ScreenShoot : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            SaveScreenshotToFile("Test.png");
+            Destroy(SaveScreenshotToFile("Test.png"));
         }
 
     }

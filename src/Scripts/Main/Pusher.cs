@@ -44,7 +44,8 @@ public class Pusher : MonoBehaviour {
                         player.transform.GetChild(countChr).transform.GetChild(i).transform.GetChild(d).gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
                     }
                 }
-                defColor = player.transform.GetChild(countChr).transform.GetChild(count).GetComponent<SpriteRenderer>().color;
+                if (player.transform.GetChild(countChr).transform.GetChild(count).GetComponent<SpriteRenderer>() != null) { defColor = player.transform.GetChild(countChr).transform.GetChild(count).GetComponent<SpriteRenderer>().color; }
+                else { defColor = player.transform.GetChild(countChr).transform.GetChild(count).transform.GetChild(0).GetComponent<SpriteRenderer>().color; }
             } 
         }
         if (autoPush)

@@ -18,6 +18,7 @@ public class ShopOpenBtn : MonoBehaviour
 
     public void showMagazine(){
         if (!GameController.instance.currentController.runningB){
+            StopAllCoroutines();
             panel.SetActive(true);
             StartCoroutine(IshowMagazin(0.05f));
         }
@@ -25,6 +26,7 @@ public class ShopOpenBtn : MonoBehaviour
 
     public void UnshowMagazine()
     {
+        StopAllCoroutines();
         StartCoroutine(IUnshowMagazin(0.05f));
     }
 
@@ -35,6 +37,7 @@ public class ShopOpenBtn : MonoBehaviour
             panel.GetComponent<CanvasGroup>().alpha = i;
             yield return new WaitForFixedUpdate();
         }
+        panel.GetComponent<CanvasGroup>().alpha = 1;
     }
 
     IEnumerator IUnshowMagazin(float speed)

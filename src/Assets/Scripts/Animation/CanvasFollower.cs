@@ -9,7 +9,7 @@ public class CanvasFollower : MonoBehaviour {
 
     public void LateUpdate()
     {
-        transform.position = Vector3.Lerp(transform.position, target.position + offset, Time.fixedDeltaTime * smooth);
+        transform.position = Vector3.Lerp(transform.position, target.position + offset, Time.unscaledDeltaTime * smooth);
     }
 
 }

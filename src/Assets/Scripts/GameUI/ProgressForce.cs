@@ -51,12 +51,12 @@ public class ProgressForce : MonoBehaviour {
         if (!over)
         {
             over = true;
-            this.gameObject.SetActive(false);
             float alpha = barImage.alpha;
             for (float i = 1; i >= 0; i -= 0.05f)
             {
                 barImage.alpha = i;yield return null;
             }
+            this.gameObject.SetActive(false);
         }
     }
     public IEnumerator Alpha(Image barImage)

@@ -38,10 +38,12 @@ public class Settings : MonoBehaviour
     Button activedButton;
 
     Color normalColor;
+    Color highlightedColor;
 
     void Awake()
     {
         normalColor = gameButton.colors.normalColor;
+        highlightedColor = gameButton.colors.highlightedColor;
         ChangePanel(SettingsPanel.Game);
 
         gameButton.onClick.AddListener(()=>{
@@ -70,6 +72,7 @@ public class Settings : MonoBehaviour
         {
             var colors = activedButton.colors;
             colors.normalColor = normalColor;
+            colors.highlightedColor = highlightedColor;
             activedButton.colors = colors;
         }
 

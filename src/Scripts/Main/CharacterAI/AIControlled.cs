@@ -33,7 +33,7 @@ public class HeadForcer : MonoBehaviour
         rightLeg = charParts.rightLegUpper.GetComponent<BodyPart>();
     }
 
-    void Update()
+    void FixedUpdate()
     {
         RaycastHit2D hit = Physics2D.Raycast(transform.position, Vector2.down, lenght, worldMask);
 

@@ -54,12 +54,14 @@ public class CharacterParams : MonoBehaviour
             {
                 case 0:
                     health = health / 2;
+                    maxHealth = maxHealth / 2;
                     break;
                 case 1:
 
                     break;
                 case 2:
                     health = health * 2;
+                    maxHealth = maxHealth * 2;
                     break;
             }
         }

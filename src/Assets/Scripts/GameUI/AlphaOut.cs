@@ -42,6 +42,7 @@ public class AlphaOut : MonoBehaviour {
         }
         else
         {
+            if (weapons == null) yield break;
             if (weapons.transform.parent.parent.name == "PlayerHulk" || weapons.transform.parent.parent.name == "PlayerIron" || weapons.transform.parent.parent.name == "PlayerKloun" || weapons.transform.parent.parent.name == "PlayerOMON" || weapons.transform.parent.parent.name == "PlayerSpider" || weapons.transform.parent.parent.name == "PlayerMine" || weapons.transform.parent.parent.name == "PlayerRobotYellow" || weapons.transform.parent.parent.name == "PlayerRobotGreen" || weapons.transform.parent.parent.name == "PlayerRobotBlue" || weapons.transform.parent.parent.name == "PlayerRobotGrey" || weapons.transform.parent.parent.name == "PlayerRobotRed")
             {
                 if (!over && weapons != null && weapons.transform.childCount >= 1 && weapons.transform.GetChild(0).GetComponent<Automatic>() != null)
