@@ -33,6 +33,7 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static Object Instantiate(Object original) { return Engine.Copy(original); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original); }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 

@@ -152,7 +152,7 @@ public class GameSettings : MonoBehaviour {
             effectsUI.isOn = effects;
             blurUI.isOn = blur;
             fullScreenUI.isOn = fullScreen;
-            resolutionUI.value = (int)resolution;
+            resolutionUI.value = resolution;
             masterVolumeUI.value = masterVolume;
             musicVolumeUI.value = musicVolume;
         }catch(Exception)
@@ -171,8 +171,8 @@ public class GameSettings : MonoBehaviour {
         PlayerPrefs.SetInt("bulletTime", Convert.ToInt32(bulletTime));
         PlayerPrefs.SetInt("rain", Convert.ToInt32(rain));
         PlayerPrefs.SetInt("xRay", Convert.ToInt32(xRay));
-        PlayerPrefs.SetInt("difficult", (int)difficult);
-        PlayerPrefs.SetInt("language", (int)language);
+        PlayerPrefs.SetInt("difficult", difficult);
+        PlayerPrefs.SetInt("language", language);
         PlayerPrefs.SetInt("hqBlood", Convert.ToInt32(hqBlood));
         PlayerPrefs.SetInt("hqWater", Convert.ToInt32(hqWater));
         PlayerPrefs.SetInt("postProcessing", Convert.ToInt32(postProcessing));
@@ -180,7 +180,7 @@ public class GameSettings : MonoBehaviour {
         PlayerPrefs.SetInt("effects", Convert.ToInt32(effects));
         PlayerPrefs.SetInt("blur", Convert.ToInt32(blur));
         PlayerPrefs.SetInt("fullscreen", Convert.ToInt32(fullScreen));
-        PlayerPrefs.SetInt("resolution", (int)resolution);
+        PlayerPrefs.SetInt("resolution", resolution);
         PlayerPrefs.SetFloat("masterVolume", masterVolume);
         PlayerPrefs.SetFloat("musicVolume", musicVolume);
         PlayerPrefs.Save();

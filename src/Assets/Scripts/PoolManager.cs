@@ -9,7 +9,7 @@ public static class PoolManager
     {
         for (int i = 0; i < size; i++)
         {
-            GameObject obj = (GameObject)Object.Instantiate(prefab);
+            GameObject obj = Object.Instantiate(prefab);
             obj.SetActive(false);
             GetPool(prefab).Add(obj);
         }
@@ -21,7 +21,7 @@ public static class PoolManager
         GameObject obj = pool.Find(item => !item.activeSelf);
         if (obj == null)
         {
-            obj = (GameObject)Object.Instantiate(prefab);
+            obj = Object.Instantiate(prefab);
             pool.Add(obj);
         }
         obj.SetActive(true);

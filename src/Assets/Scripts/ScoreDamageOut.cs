@@ -25,7 +25,7 @@ public class ScoreDamageOut : MonoBehaviour {
 
         for (float i = 0; i <= 1.0f; i += 0.01f)
         { 
-            text.text = LanguageManager.Instance.GetTextValue("SCORE DAMAGE")+":" + (int)((GameController.instance.Score * (i)));
+            text.text = LanguageManager.Instance.GetTextValue("SCORE DAMAGE")+":" + (int)(GameController.instance.Score * i);
             yield return null;
         }
     }

@@ -167,6 +167,6 @@ public class CharacterParams : MonoBehaviour
             }
         }
 
-        charParts.healthSprite.color = healthGradient.Evaluate((float)health / (float)maxHealth);
+        charParts.healthSprite.color = healthGradient.Evaluate((float)health / maxHealth);
     }
 }
