@@ -19,7 +19,6 @@ public class Zacep : MonoBehaviour {
     private IEnumerator EfadeInImage()
     {
         CanvasGroup sp = GetComponent<CanvasGroup>();
-        float defColor = sp.alpha;
         for (float i = 1; i >= -1; i -= 0.05f)
         {
             sp.alpha = i;
@@ -36,7 +35,6 @@ public class Zacep : MonoBehaviour {
     private IEnumerator EfadeOutImage()
     {
         CanvasGroup sp = GetComponent<CanvasGroup>();
-        float defColor = sp.alpha;
         for (float i = 0; i <= 1; i += 0.05f)
         {
             sp.alpha = i;

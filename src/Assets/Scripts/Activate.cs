@@ -26,7 +26,6 @@ public class Activate : MonoBehaviour {
 
 	public IEnumerator IdeAlpha(CanvasGroup barImage)
 	{
-		float c = barImage.alpha;
 		for (float i = 1.0f; i >= 0.0f; i -= 0.05f)
 		{
 			// set color with i as alpha
@@ -39,7 +38,6 @@ public class Activate : MonoBehaviour {
 	public IEnumerator Ialpha(CanvasGroup barImage)
 	{
 		GetComponent<CanvasGroup> ().blocksRaycasts = true;
-		float c = barImage.alpha;
 		for (float i = 0.0f; i <= 1.0f; i += 0.05f)
 		{
 			// set color with i as alpha

@@ -80,7 +80,6 @@ public class ActivateJump : MonoBehaviour {
 
 	public IEnumerator Alpha(CanvasGroup barImage)
 	{
-		float c = barImage.alpha;
 		for (float i = 0.0f; i <= 1; i += 0.05f)
 		{
 			// set color with i as alpha

@@ -39,8 +39,7 @@ public class AddPointAbill : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
 	void Start()
 	{
-        var s = "NAPASLAVANDOS";
-		Debug.Log (s);
+		Debug.Log ("NAPASLAVANDOS");
 		src = GetComponent<Image>();
 
 		transform.GetChild (0).GetComponent<Text>().text = PlayerPrefs.GetInt ("Price" + prefsName).ToString ();

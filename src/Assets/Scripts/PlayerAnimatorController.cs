@@ -87,9 +87,9 @@ public class PlayerAnimatorController : MonoBehaviour
             {
 
                 rigidbody.AddForce(direction.normalized *
-                    forcePuch * ProgressForce.instance.barImage.fillAmount*(forceAbill + (PlayerPrefs.GetInt(KEY_SAVE_BODY) / forceSub * 0.5f + PlayerPrefs.GetInt(KEY_SAVE_MASK) / forceSub * 0.3f + PlayerPrefs.GetInt(KEY_SAVE_PANTS) / forceSub * 1.4f + PlayerPrefs.GetInt(KEY_SAVE_SKIN) / forceSub * 0.7f))*1);
+                    forcePuch * ProgressForce.instance.barImage.fillAmount*(forceAbill + (PlayerPrefs.GetInt(KEY_SAVE_BODY) / forceSub * 0.5f + PlayerPrefs.GetInt(KEY_SAVE_MASK) / forceSub * 0.3f + PlayerPrefs.GetInt(KEY_SAVE_PANTS) / forceSub * 1.4f + PlayerPrefs.GetInt(KEY_SAVE_SKIN) / forceSub * 0.7f)));
                 rigidbodyTwo.AddForce(direction.normalized *
-                    forcePuch * ProgressForce.instance.barImage.fillAmount * (forceAbill + (PlayerPrefs.GetInt(KEY_SAVE_BODY) / forceSub * 0.5f + PlayerPrefs.GetInt(KEY_SAVE_MASK) / forceSub * 0.3f + PlayerPrefs.GetInt(KEY_SAVE_PANTS) / forceSub * 1.4f + PlayerPrefs.GetInt(KEY_SAVE_SKIN) / forceSub * 0.7f))*1);
+                    forcePuch * ProgressForce.instance.barImage.fillAmount * (forceAbill + (PlayerPrefs.GetInt(KEY_SAVE_BODY) / forceSub * 0.5f + PlayerPrefs.GetInt(KEY_SAVE_MASK) / forceSub * 0.3f + PlayerPrefs.GetInt(KEY_SAVE_PANTS) / forceSub * 1.4f + PlayerPrefs.GetInt(KEY_SAVE_SKIN) / forceSub * 0.7f)));
                 push = true;
             }
         }
@@ -180,7 +180,6 @@ public class PlayerAnimatorController : MonoBehaviour
     IEnumerator EfadeIn(GameObject gameObject)
     {
         SpriteRenderer sp = gameObject.GetComponent<SpriteRenderer>();
-        Color defColor = sp.color;
 
         for (float i = 1.0f; i >= -1.0f; i -= 0.05f)
         {

@@ -51,7 +51,6 @@ public class ProgressForce : MonoBehaviour {
         if (!over)
         {
             over = true;
-            float alpha = barImage.alpha;
             for (float i = 1; i >= 0; i -= 0.05f)
             {
                 barImage.alpha = i;yield return null;
@@ -64,7 +63,6 @@ public class ProgressForce : MonoBehaviour {
         if (!over)
         {
             over = true;
-            float alpha = barImage.color.a;
             for (float i = 1; i >= 0; i -= 0.05f)
             {
                 barImage.color = new Color(1,1,1, i);
