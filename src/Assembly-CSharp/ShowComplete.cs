@@ -42,8 +42,8 @@ public class ShowComplete : MonoBehaviour
         groupLevelFail.gameObject.SetActive(false);
         moneyScore.text = ": 0";
 
-        char car = SceneManager.GetActiveScene().name[(SceneManager.GetActiveScene().name.Length - 1)];
-        openLevel = car - '1';
+        char lastChar = SceneManager.GetActiveScene().name[(SceneManager.GetActiveScene().name.Length - 1)];
+        openLevel = lastChar - '1';
 
         Debug.Log(openLevel);
     }
