@@ -45,16 +45,8 @@ public class Automatic : Weapon
 
         Physics2D.IgnoreCollision(bulletRb.GetComponent<Collider2D>(), GetComponent<Collider2D>());
 
-        if (transform.localScale.x > 0)
-        {
-            bulletRb.AddForce(transform.right * bulletSpeed);
-        }
-        else
-        {
-            bulletRb.AddForce(-transform.right * bulletSpeed);
-        }
-
         Vector3 diff = transform.localScale.x > 0 ? transform.right : -transform.right;
+        bulletRb.AddForce(diff * bulletSpeed);
         float rot_z = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
         bulletRb.transform.rotation = Quaternion.AngleAxis(rot_z, Vector3.forward);
 
@@ -73,16 +65,8 @@ public class Automatic : Weapon
 
             Physics2D.IgnoreCollision(bulletRb.GetComponent<Collider2D>(), GetComponent<Collider2D>());
 
-            if (transform.localScale.x > 0)
-            {
-                bulletRb.AddForce(transform.right * bulletSpeed);
-            }
-            else
-            {
-                bulletRb.AddForce(-transform.right * bulletSpeed);
-            }
-
             Vector3 diff = transform.localScale.x > 0 ? transform.right : -transform.right;
+            bulletRb.AddForce(diff * bulletSpeed);
             float rot_z = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
             bulletRb.transform.rotation = Quaternion.AngleAxis(rot_z, Vector3.forward);
         }

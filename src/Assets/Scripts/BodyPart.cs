@@ -108,6 +108,8 @@ public class BodyPart : MonoBehaviour
                 if (allowGetDamage && GameController.instance.xRay.currentState == XRay.XRayState.Normal)
                 {
                     XRayCompl = false;
+                    int t = (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1);
+                    t *= collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1;
                     if (allowXRay)
                     {
                         if (collision.relativeVelocity.magnitude > 80f & GameController.instance.xRay.currentState == XRay.XRayState.Normal)
@@ -117,8 +119,7 @@ public class BodyPart : MonoBehaviour
                                 GameObject spawnDamageEffect = PoolManager.SpawnObject((GameObject)Resources.Load("Effects/Damage"));
                                 spawnDamageEffect.transform.position = collision.contacts[0].point;
                             }
-                            int tagDamage = (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1);
-                            health -= (int)collision.relativeVelocity.magnitude * 2 + tagDamage * (collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1);
+                            health -= (int)collision.relativeVelocity.magnitude * 2 + t;
                             GameController.instance.xRay.PlayXRay(transform);
                             StopAllCoroutines();
                             if (flagConnect) StartCoroutine(ICooldownConnect());
@@ -132,8 +133,6 @@ public class BodyPart : MonoBehaviour
                         StopAllCoroutines();
                         if (flagConnect) StartCoroutine(ICooldownConnect());
                         StartCoroutine(Damage());
-                        int t = (int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1);
-                        t *= collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1;
                         health -= t;
                     }
                     if (charParams != null)

@@ -273,10 +273,7 @@ public class GameSettings : MonoBehaviour {
     }
     public void SwitchLanguage()
     {
-        language = language == 0 ? 1 : 0;
-        LanguageManager.Instance.ChangeLanguage(language == 0 ? "ru-RU" : "en");
-        SaveSettings();
-        UpdateSettings();
+        OnLanguage(language == 0 ? 1 : 0);
     }
     public void OnPostProcessing(bool state)
     {
